@@ -1,0 +1,9 @@
+using Zenject;
+
+namespace Survival.Signals
+{
+    /// <summary>
+    /// Signal carrying one string value.
+    /// </summary>
+    public class BuildComplete : Signal<BuildComplete, string>{}
+}
