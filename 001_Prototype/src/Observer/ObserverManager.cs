@@ -86,7 +86,7 @@ namespace Observer
         /// Asking for an unknown uid creates and registers an observable on the spot, so lookups
         /// never miss.
         /// </summary>
-        public IObserver<T> GetObserver<T>(string uid)
+        public Observer.Interfaces.IObserver<T> GetObserver<T>(string uid)
         {
             if (!_typesObservable.ContainsKey(typeof(T)))
             {
@@ -98,7 +98,7 @@ namespace Observer
             }
 
             // The cast fails if the stored object does not implement IObserver<T>.
-            return (IObserver<T>)_typesObservable[typeof(T)][uid];
+            return (Observer.Interfaces.IObserver<T>)_typesObservable[typeof(T)][uid];
         }
 
         private void Remove<T>(string uid)

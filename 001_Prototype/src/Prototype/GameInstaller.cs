@@ -32,6 +32,7 @@ namespace Prototype
             // NonLazy builds the manager at startup even when nothing injects it.
             Container.BindInterfacesAndSelfTo<ManManager>().AsSingle().NonLazy();
             Container.BindInterfacesAndSelfTo<StepableManager>().AsSingle().NonLazy();
+            Container.BindInterfacesAndSelfTo<Acme.Analytics.AnalyticsManager>().AsSingle();
             InstallUi();
             InstallInventory();
         }
@@ -69,6 +70,7 @@ namespace Prototype
         private void InstallInventory()
         {
             Container.BindInterfacesAndSelfTo<Survival.Controllers.SelectionManager>().AsSingle();
+            Container.BindInterfacesAndSelfTo<Survival.Windows.Consumator>().AsSingle();
 
             // Player Status
             Container.BindInterfacesAndSelfTo<Survival.Models.PlayerStatus>().AsSingle();
@@ -96,6 +98,13 @@ namespace Prototype
             // Like IBackpack, ICrafting has two implementations and resolves as a list.
             Container.Bind<Survival.ICrafting>().To<Survival.Windows.Panels.RecipesManager>().AsSingle();
             Container.Bind<Survival.ICrafting>().To<Survival.Windows.Panels.CraftInfoManager>().AsSingle();
+
+            // Pause
+            Container.BindInterfacesAndSelfTo<Survival.Windows.PauseManager>().AsSingle();
+            Container.BindInterfacesAndSelfTo<Setting.Models.GameSettings>().AsSingle();
+            Container.Bind<Acme.Cloud.DataService.Interfaces.IDataService>().To<Acme.Cloud.DataService.MockDataService>().AsSingle();
+            Container.BindInterfacesAndSelfTo<Acme.Advertising.BannerController>().AsSingle();
+            Container.BindInterfacesAndSelfTo<Acme.Advertising.RegularAdvertise>().AsSingle();
         }
     }
 }

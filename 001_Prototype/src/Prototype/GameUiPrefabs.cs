@@ -5,7 +5,6 @@ using Survival.Views.Panels;
 using Survival.Widgets;
 using Things.Models;
 using UnityEngine;
-using Windows.Drag;
 using Zenject;
 
 namespace Prototype
@@ -39,6 +38,8 @@ namespace Prototype
         [SerializeField]
         private UICraftInfoPanel _craftInfo;
         [SerializeField]
+        private UIPauseView _pauseView;
+        [SerializeField]
         private Items _items;
         [SerializeField]
         private Survival.Models.Status.Settings[] _stats;
@@ -68,6 +69,9 @@ namespace Prototype
             Container.BindWindow(_dragItem);
             Container.BindWindow(_inventoryPanel);
             Container.BindWindow(_infoPanel);
+
+            // Pause
+            Container.BindWindow(_pauseView);
         }
     }
 }

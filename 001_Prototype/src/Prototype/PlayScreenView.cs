@@ -5,6 +5,7 @@ using Acme.Joys.Ui;
 using JetBrains.Annotations;
 using UnityEngine;
 using UnityEngine.UI;
+using Button = UnityEngine.UI.Button;
 
 namespace Prototype 
 {

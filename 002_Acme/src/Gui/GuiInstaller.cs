@@ -20,6 +20,7 @@ namespace Acme.Gui
             Container.BindInterfacesAndSelfTo<PrefabsFactory>().AsSingle();
             Container.DeclareSignal<OnBack>();
             Container.DeclareSignal<OnBackInProgress>();
+            Container.BindInterfacesAndSelfTo<BackEscape>().AsSingle();
         }
     }
 }

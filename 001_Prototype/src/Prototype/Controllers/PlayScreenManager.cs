@@ -39,8 +39,7 @@ namespace Prototype.Controllers
 
         private void OnPause()
         {
-
-
+            _transitions.Pause.Fire();
         }
 
 
@@ -112,11 +111,13 @@ namespace Prototype.Controllers
         {
             public readonly OpenSignal<Survival.Windows.CraftingManager> Crafting;
             public readonly OpenSignal<Survival.Windows.BackpackManager, string> Backpack;
+            public readonly OpenSignal<Survival.Windows.PauseManager> Pause;
 
             public Transitions(WindowsController window)
             {
                 Backpack = window.Window<Survival.Windows.BackpackManager, string>();
                 Crafting = window.Window<Survival.Windows.CraftingManager>();
+                Pause = window.Window<Survival.Windows.PauseManager>();
             }
         }
     }

@@ -2,7 +2,6 @@ using Acme.Gui;
 using Acme.Helpers;
 using Acme.Utils;
 using DG.Tweening;
-using Survival.Collections;
 using Survival.Widgets.UI.Button;
 using System;
 using UnityEngine;

@@ -35,7 +35,7 @@ namespace Survival.Windows
             {
                 _analitics.Event("game.item.use", new Dictionary<string, object> { { item.Uid.ToString(), "1" } });
 
-                cell.Remove();
+                cell.Remove(1);
                 if (!string.IsNullOrEmpty(item.OnConsume.Replacement))
                 {
                     // The replacement is added only after the consumed item is gone.
@@ -58,6 +58,11 @@ namespace Survival.Windows
                 }
             }
         }
+
+        /// <summary>
+        /// True when consuming the item changes the player's health, hunger or thirst.
+        /// </summary>
+        public bool Consumable(Item item) => item.OnConsume.Health != 0 || item.OnConsume.Hunger != 0 || item.OnConsume.Thirst != 0;
 
         private bool Apply(Item item)
         {

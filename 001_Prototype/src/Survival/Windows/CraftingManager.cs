@@ -16,7 +16,7 @@ using Zenject;
 
 namespace Survival.Windows
 {
-    public partial class CraftingManager : AbstractWindowManager, IOpen<string>
+    public partial class CraftingManager : AbstractWindowManager
     {
         private readonly UICraftingView _view;
         private readonly OnBack _onBack;

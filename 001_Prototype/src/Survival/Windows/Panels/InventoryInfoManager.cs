@@ -1,3 +1,5 @@
+using Acme.Gui;
+
 using Containers;
 using Containers.Controllers;
 using Containers.Models;

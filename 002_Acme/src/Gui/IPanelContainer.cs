@@ -1,0 +1,11 @@
+namespace Acme.Gui
+{
+    /// <summary>
+    /// A window that holds panels.
+    /// </summary>
+    public interface IPanelContainer
+    {
+        void Attach(IPanel panel);
+        void Detach(IPanel panel);
+    }
+}

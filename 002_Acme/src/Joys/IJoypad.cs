@@ -1,0 +1,13 @@
+using System;
+
+namespace Acme.Joys
+{
+    /// <summary>
+    /// An on-screen control that reports two axes to its listeners.
+    /// </summary>
+    public interface IJoypad
+    {
+        void Listen(Action<float> x, Action<float> y);
+        void Unlisten();
+    }
+}
