@@ -23,9 +23,8 @@ namespace Host
         public readonly ZombieView Zombie;
 
         /// <summary>
-        /// The props that the location scatters, and the list of them that it draws from.
+        /// The list of props that the location scatters.
         /// </summary>
-        public readonly PickableComponent[] Pickables;
         public readonly Props Props;
 
         /// <summary>
@@ -45,7 +44,7 @@ namespace Host
             Icons.name = "ActivityIcons";
             Load("ActivityIcons.json", Icons);
 
-            Pickables = new[]
+            PickableComponent[] pickables =
             {
                 WorldPrefabs.Pickable("Wood", ("Wood", 2)),
                 WorldPrefabs.Pickable("Stone", ("Stone", 1)),
@@ -56,10 +55,10 @@ namespace Host
 
             Props = ScriptableObject.CreateInstance<Props>();
             Props.name = "Props";
-            Props.List = new Prop[Pickables.Length];
-            for (int i = 0; i < Pickables.Length; i++)
+            Props.List = new Prop[pickables.Length];
+            for (int i = 0; i < pickables.Length; i++)
             {
-                Props.List[i] = new Prop { Uid = Pickables[i].name, Prefabs = new[] { Pickables[i].gameObject } };
+                Props.List[i] = new Prop { Uid = pickables[i].name, Prefabs = new[] { pickables[i].gameObject } };
             }
 
             Zombie = WorldPrefabs.Zombie();

@@ -22,11 +22,6 @@ namespace Host
         public const int Seed = 1;
 
         /// <summary>
-        /// The assets of the running game (prefabs and data).
-        /// </summary>
-        public static Assets Assets { get; private set; }
-
-        /// <summary>
         /// The folder of the data files, beside the program.
         /// </summary>
         public static string DataFolder => Path.Combine(AppContext.BaseDirectory, "Data");
@@ -38,8 +33,7 @@ namespace Host
         {
             PlayerLoop.Reset();
             Random.InitState(seed);
-            Assets = new Assets(DataFolder);
-            PlayerLoop.SceneBuilder = new SceneBuilder(Assets).Build;
+            PlayerLoop.SceneBuilder = new SceneBuilder(new Assets(DataFolder)).Build;
             PlayerLoop.LoadScene(SceneName);
             PlayerLoop.RunFrame();
         }

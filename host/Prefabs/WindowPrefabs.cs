@@ -1,3 +1,4 @@
+using Acme.Gui;
 using Survival.Views;
 using UnityEngine;
 
@@ -10,20 +11,19 @@ namespace Host.Prefabs
     {
         public static UIBackpackView Backpack()
         {
-            GameObject root = Ui.Asset("_backpackView");
-            Ui.Image(root, "WindowBackground");
-            UIBackpackView view = root.AddComponent<UIBackpackView>();
-            Serialized.Set(view, "_close", Buttons.Simple(root, "_close", "Close"));
-            Serialized.Set(view, "_main", Ui.Child(root, "_main").transform);
-            Serialized.Set(view, "_secondary", Ui.Child(root, "_secondary").transform);
-            return view;
+            return Window<UIBackpackView>("_backpackView");
         }
 
         public static UICraftingView Crafting()
         {
-            GameObject root = Ui.Asset("_craftingView");
+            return Window<UICraftingView>("_craftingView");
+        }
+
+        private static T Window<T>(string name) where T : AbstractWindowPrefab
+        {
+            GameObject root = Ui.Asset(name);
             Ui.Image(root, "WindowBackground");
-            UICraftingView view = root.AddComponent<UICraftingView>();
+            T view = root.AddComponent<T>();
             Serialized.Set(view, "_close", Buttons.Simple(root, "_close", "Close"));
             Serialized.Set(view, "_main", Ui.Child(root, "_main").transform);
             Serialized.Set(view, "_secondary", Ui.Child(root, "_secondary").transform);
