@@ -66,6 +66,11 @@ namespace Tests
             Play.Run("click _inventoryPanel/_items/_prefab#3", "click _infoPanel/_items/_prefab#1");
             Assert.Equal("Berry 2", Play.Cell(Equipment, 1));
             Assert.Equal("Stone 1", Play.Cell(Backpack, 3));
+
+            Play.Run("click _inventoryPanel/_items/_prefab#3", "dragto _inventoryPanel/_items/_prefab#4 _inventoryPanel/_items/_prefab#7");
+            Assert.Equal("Water 1", Play.Cell(Backpack, 7));
+            Assert.Equal("", Play.Cell(Backpack, 4));
+            Assert.Equal("Stone 1", Play.Cell(Backpack, 3));
         }
 
         [Fact]

@@ -26,8 +26,8 @@ namespace Tests
             string show = Play.Run("click _craft");
             int value = hunger.Value;
 
-            Assert.Contains("_main/_recipes(Clone)/Axe image Recipe button on", show);
-            Assert.Contains("_main/_recipes(Clone)/Plank image Recipe button on", show);
+            Assert.Contains("_main/_recipes(Clone)/Axe image Axe button on", show);
+            Assert.Contains("_main/_recipes(Clone)/Plank image Plank button on", show);
             Assert.Contains(Info + "_name text \"\"", show);
             Assert.DoesNotContain(Info + "_resources", show);
             Assert.DoesNotContain("_playScreen(Clone)", show);

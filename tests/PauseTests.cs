@@ -120,6 +120,11 @@ namespace Tests
             Assert.DoesNotContain("_pauseView(Clone)", show);
             Assert.Contains("_playScreen(Clone)/_pause", show);
 
+            Play.Run("click _pause", "frames 15", "key Escape", "frames 30");
+            value = hunger.Value;
+            Play.Run("frames 10");
+            Assert.Equal(value - 10, hunger.Value);
+
             Game.Start();
             show = Play.Run("click _pause");
             Assert.Contains(View + "/_volume image Slider slider 0.30", show);

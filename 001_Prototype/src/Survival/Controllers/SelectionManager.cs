@@ -10,7 +10,7 @@ namespace Survival.Controllers
 {
     /// <summary>
     /// One selection over the registered storages: a click selects a cell, a click or a drop on
-    /// another cell moves the selected one there, a click on the selected cell consumes it when it
+    /// another cell moves the selected one there (a drag selects the dragged cell first), a click on the selected cell consumes it when it
     /// can be consumed; each ends the selection.
     /// Filters get the cell, its index and the container of its storage.
     /// </summary>
@@ -33,7 +33,9 @@ namespace Survival.Controllers
         public void Listen(Action listener)
         {
             if (!_listeners.Contains(listener))
+            {
                 _listeners.Add(listener);
+            }
         }
 
         public void Unlisten(Action listener)
@@ -44,7 +46,9 @@ namespace Survival.Controllers
         public void Register(IStorage storage)
         {
             if (Find(storage) == null)
+            {
                 _containers.Add(_factory.Cell(storage));
+            }
             Fire();
         }
 
@@ -91,20 +95,28 @@ namespace Survival.Controllers
         {
             CellContainer container = Find(storage);
             if (container == null)
+            {
                 return;
+            }
 
             Cell cell = storage.Cells[index];
             Cell selected = Selected();
             if (selected == null)
             {
                 if (cell.IsEmpty() || !_filters.All(f => f(cell, index, container)))
+                {
                     return;
+                }
+
                 container.Select(index);
             }
             else if (selected == cell)
             {
                 if (_consumator.Consumable(cell.Thing))
+                {
                     _consumator.Consume(cell);
+                }
+
                 cell.Selected = false;
             }
             else
@@ -123,7 +135,9 @@ namespace Survival.Controllers
             CellContainer container = Find(storage);
             Cell selected = Selected();
             if (container == null || selected == null || selected == storage.Cells[index])
+            {
                 return;
+            }
 
             Move(index, container, selected);
             Fire();
@@ -133,8 +147,22 @@ namespace Survival.Controllers
         {
             Cell cell = container.Storage.Cells[index];
             if (_putFilters.All(f => f(cell, index, container)))
+            {
                 container.SwapOrCombine(index, selected);
+            }
+
             selected.Selected = false;
+        }
+
+        /// <summary>
+        /// Ends the selection, in whichever storage it is.
+        /// </summary>
+        public void Deselect()
+        {
+            foreach (CellContainer container in _containers)
+            {
+                container.Deselect();
+            }
         }
 
         private Cell Selected() => _containers.Select(x => x.Selected()).FirstOrDefault(x => x != null);

@@ -1,21 +1,24 @@
 using System;
 using Containers;
 using Other.UISupport;
+using Survival.Controllers;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using Zenject;
 
 namespace Survival.Widgets
 {
     /// <summary>
-    /// One inventory cell: a click goes to onClick; a drag selects the cell and carries its icon,
-    /// and a drop on a cell goes to that cell's onDrag.
+    /// One inventory cell: a click goes to onClick; a drag ends any other selection, selects the
+    /// cell and carries its icon, and a drop on a cell goes to that cell's onDrag.
     /// </summary>
     public class UIDragItemCell : MonoBehaviour, IPointerClickHandler, IBeginDragHandler, IDragHandler, IEndDragHandler, IDropHandler
     {
         [SerializeField] private Image _icon;
         [SerializeField] private Text _quantity;
         [SerializeField] private GameObject _selection;
+        [Inject] private SelectionManager _selectionManager;
 
         private int _index;
         private Action<int, IStorage> _onClick;
@@ -81,23 +84,33 @@ namespace Survival.Widgets
         public void OnBeginDrag(PointerEventData eventData)
         {
             if (_onClick == null || _sprite == null)
+            {
                 return;
+            }
 
             if (!_selected)
+            {
+                _selectionManager.Deselect();
                 _onClick(_index, _storage);
+            }
+
             _dragItem.Show(_sprite, eventData.position);
         }
 
         public void OnDrag(PointerEventData eventData)
         {
             if (_dragItem != null)
+            {
                 _dragItem.Move(eventData.position);
+            }
         }
 
         public void OnEndDrag(PointerEventData eventData)
         {
             if (_dragItem != null)
+            {
                 _dragItem.Hide();
+            }
         }
 
         public void OnDrop(PointerEventData eventData)

@@ -92,7 +92,7 @@ namespace Survival.Windows
         }
 
         /// <summary>
-        /// Settings are saved on close. Then the game unpauses and the window goes back.
+        /// Settings are saved on close. Then the window goes back.
         /// </summary>
         private void OnClose()
         {
@@ -101,8 +101,16 @@ namespace Survival.Windows
             _analytics.Event("window.look.pause", events);
 
             _settings.Save();
-            _onPause.Fire(false);
             _onBack.Fire();
+        }
+
+        /// <summary>
+        /// The game unpauses however the window is left.
+        /// </summary>
+        public override void Unlisten()
+        {
+            base.Unlisten();
+            _onPause.Fire(false);
         }
 
         private void OnLanguage()

@@ -1,14 +1,16 @@
 using System;
 using System.Collections.Generic;
 using Acme.Gui;
+using Other.UISupport;
 using Survival.Widgets.UI.Button;
 using Things.Models;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Survival.Views.Panels
 {
     /// <summary>
-    /// One button per recipe, each named after its recipe's uid.
+    /// One button per recipe, each named after its recipe's uid and showing its icon.
     /// </summary>
     public class UIRecipesPanel : AbstractPanel
     {
@@ -25,6 +27,7 @@ namespace Survival.Views.Panels
             {
                 UISimpleButton button = Instantiate(_recipe, transform, false);
                 button.name = recipe.Uid;
+                button.GetComponent<Image>().SetSprite(recipe.Icon);
                 button.gameObject.SetActive(true);
                 _buttons.Add(button);
             }
