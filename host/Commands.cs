@@ -233,7 +233,7 @@ namespace Host
         private static PointerEventData Event(float x, float y)
         {
             _pointer = new Vector2(x, y);
-            return new PointerEventData(EventSystem.current) { position = _pointer };
+            return new PointerEventData { position = _pointer };
         }
 
         private static void Pointer<T>(GameObject target, float x, float y, Action<T, PointerEventData> send) where T : class
@@ -287,7 +287,6 @@ namespace Host
             Vector3 from = source.transform.position;
             Vector3 to = target.transform.position;
             PointerEventData data = Event(from.x, from.y);
-            data.pointerDrag = source;
 
             foreach (IBeginDragHandler handler in Handlers<IBeginDragHandler>(source))
             {

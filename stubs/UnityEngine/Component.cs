@@ -1,5 +1,4 @@
 // Stand-in for Unity's Component, Behaviour and MonoBehaviour (with coroutines stepped once a frame).
-using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -26,8 +25,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => Owner.GetComponent<T>();
 
-        public Component GetComponent(Type type) => Owner.GetComponent(type);
-
         public T[] GetComponents<T>() => Owner.GetComponents<T>();
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => Owner.GetComponentsInChildren<T>(includeInactive);
@@ -39,7 +36,7 @@ namespace UnityEngine
         private bool _enabled = true;
 
         /// <summary>
-        /// On an awake MonoBehaviour of an active object, switching raises OnEnable / OnDisable.
+        /// On an awake MonoBehaviour of an active object, switching it off raises OnDisable.
         /// </summary>
         public bool enabled
         {
@@ -72,7 +69,7 @@ namespace UnityEngine
         {
             if (!gameObject.activeInHierarchy)
             {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+                Debug.LogError("No coroutine on '" + name + "': its object is not active.");
                 return null;
             }
 

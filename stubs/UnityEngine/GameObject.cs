@@ -100,16 +100,6 @@ namespace UnityEngine
                 }
             }
 
-            if (typeof(Transform).IsAssignableFrom(componentType))
-            {
-                if (!componentType.IsInstanceOfType(_transform))
-                {
-                    ReplaceTransform((Transform)Activator.CreateInstance(componentType, true));
-                }
-
-                return _transform;
-            }
-
             var component = (Component)Activator.CreateInstance(componentType, true);
             Attach(component);
             PlayerLoop.ComponentAdded(component);
@@ -121,19 +111,6 @@ namespace UnityEngine
             component.Owner = this;
             Components.Add(component);
             PlayerLoop.Register(component);
-        }
-
-        /// <summary>
-        /// A RectTransform takes the place of the plain Transform, keeping parent, children and local values.
-        /// </summary>
-        private void ReplaceTransform(Transform next)
-        {
-            var old = _transform;
-            next.Owner = this;
-            next.TakeOver(old);
-            Components[Components.IndexOf(old)] = next;
-            _transform = next;
-            old.Destroyed = true;
         }
 
         public T GetComponent<T>()

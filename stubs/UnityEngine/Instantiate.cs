@@ -114,19 +114,11 @@ namespace UnityEngine
         {
             if (!original)
             {
-                throw new ArgumentException("The Object you want to instantiate is null.");
+                throw new ArgumentException("Nothing to copy: the original is null or destroyed.");
             }
 
-            var source = original as GameObject ?? (original as Component)?.gameObject;
+            var source = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<Object, Object>();
-            if (source == null)
-            {
-                var copy = (Object)SerializedFields.New(original.GetType());
-                CopyFields(original, copy, original.GetType(), map, 0);
-                copy.name = original.name + "(Clone)";
-                return copy;
-            }
-
             var root = CopyObjects(source, map);
             root.name = source.name + "(Clone)";
             foreach (var pair in map)

@@ -21,17 +21,12 @@ namespace UnityEngine
 
         public static string ToJson(object obj)
         {
-            return ToJson(obj, false);
-        }
-
-        public static string ToJson(object obj, bool prettyPrint)
-        {
             if (obj == null)
             {
                 return string.Empty;
             }
 
-            return JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, Settings);
+            return JsonConvert.SerializeObject(obj, Formatting.None, Settings);
         }
 
         public static T FromJson<T>(string json)

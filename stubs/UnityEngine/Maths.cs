@@ -1,7 +1,6 @@
 // Stand-in for Unity's maths types: Vector2, Vector3, Quaternion (Unity's left-handed axes and its
 // Z-X-Y Euler order), Mathf, Color, Rect, LayerMask and AnimationCurve.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -88,18 +87,9 @@ namespace UnityEngine
 
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 
-        public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
-
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
 
-        public static Vector3 operator *(float d, Vector3 a) => new Vector3(a.x * d, a.y * d, a.z * d);
-
         public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
-
-        public override string ToString()
-        {
-            return "(" + Mathf.Format(x) + ", " + Mathf.Format(y) + ", " + Mathf.Format(z) + ")";
-        }
     }
 
     [Serializable]
@@ -258,25 +248,26 @@ namespace UnityEngine
             return new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
         }
 
+        /// <summary>
+        /// Turns by b, then by a. With the vector parts ua and ub: w = wa wb - ua.ub and
+        /// u = wa ub + wb ua + ua x ub.
+        /// </summary>
         public static Quaternion operator *(Quaternion a, Quaternion b)
         {
-            return new Quaternion(
-                a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
-                a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
-                a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x,
-                a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
+            var ua = new Vector3(a.x, a.y, a.z);
+            var ub = new Vector3(b.x, b.y, b.z);
+            var u = ub * a.w + ua * b.w + Vector3.Cross(ua, ub);
+            return new Quaternion(u.x, u.y, u.z, a.w * b.w - Vector3.Dot(ua, ub));
         }
 
+        /// <summary>
+        /// Turns v by a unit quaternion with vector part u: v + 2w (u x v) + 2 u x (u x v).
+        /// </summary>
         public static Vector3 operator *(Quaternion q, Vector3 v)
         {
-            float x2 = q.x * 2f, y2 = q.y * 2f, z2 = q.z * 2f;
-            float xx = q.x * x2, yy = q.y * y2, zz = q.z * z2;
-            float xy = q.x * y2, xz = q.x * z2, yz = q.y * z2;
-            float wx = q.w * x2, wy = q.w * y2, wz = q.w * z2;
-            return new Vector3(
-                (1f - (yy + zz)) * v.x + (xy - wz) * v.y + (xz + wy) * v.z,
-                (xy + wz) * v.x + (1f - (xx + zz)) * v.y + (yz - wx) * v.z,
-                (xz - wy) * v.x + (yz + wx) * v.y + (1f - (xx + yy)) * v.z);
+            var u = new Vector3(q.x, q.y, q.z);
+            var twice = Vector3.Cross(u, v) * 2f;
+            return v + twice * q.w + Vector3.Cross(u, twice);
         }
     }
 
@@ -321,8 +312,6 @@ namespace UnityEngine
 
             return current + Sign(target - current) * maxDelta;
         }
-
-        internal static string Format(float f) => f.ToString("F2", CultureInfo.InvariantCulture);
     }
 
     [Serializable]
@@ -339,10 +328,6 @@ namespace UnityEngine
             this.g = g;
             this.b = b;
             this.a = a;
-        }
-
-        public Color(float r, float g, float b) : this(r, g, b, 1f)
-        {
         }
 
         public static Color white => new Color(1f, 1f, 1f, 1f);
@@ -374,17 +359,11 @@ namespace UnityEngine
     public struct LayerMask
     {
         [SerializeField]
-        private int m_Mask;
+        private int _mask;
 
-        public int value
-        {
-            get => m_Mask;
-            set => m_Mask = value;
-        }
+        public static implicit operator int(LayerMask mask) => mask._mask;
 
-        public static implicit operator int(LayerMask mask) => mask.m_Mask;
-
-        public static implicit operator LayerMask(int intVal) => new LayerMask { m_Mask = intVal };
+        public static implicit operator LayerMask(int mask) => new LayerMask { _mask = mask };
     }
 
     /// <summary>

@@ -62,40 +62,20 @@ namespace UnityEngine
             return (T)Cloner.Clone(original, null, true);
         }
 
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            return (T)Cloner.Clone(original, parent, false);
-        }
-
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
         {
             return (T)Cloner.Clone(original, parent, worldPositionStays);
         }
 
-        public static Object Instantiate(Object original)
-        {
-            return Cloner.Clone(original, null, true);
-        }
-
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            return Cloner.Clone(original, parent, false);
-        }
-
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-        {
-            return Cloner.Clone(original, parent, instantiateInWorldSpace);
-        }
-
         /// <summary>
         /// The object goes at the end of the current frame (or of the next one, between frames).
         /// </summary>
-        public static void Destroy(Object obj)
+        public static void Destroy(GameObject obj)
         {
             PlayerLoop.DestroyLater(obj);
         }
 
-        public static void DestroyImmediate(Object obj)
+        public static void DestroyImmediate(GameObject obj)
         {
             PlayerLoop.DestroyNow(obj);
         }

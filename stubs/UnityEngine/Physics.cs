@@ -100,13 +100,11 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public const int AllLayers = -1;
-
         /// <summary>
         /// Enabled colliders of active scene objects, with their layer in the mask, that the
         /// oriented box touches.
         /// </summary>
-        public static Collider[] OverlapBox(Vector3 center, Vector3 halfExtents, Quaternion orientation, int layerMask = AllLayers)
+        public static Collider[] OverlapBox(Vector3 center, Vector3 halfExtents, Quaternion orientation, int layerMask)
         {
             var found = new List<Collider>();
             foreach (var collider in Colliders(layerMask))
@@ -121,7 +119,7 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers)
+        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)
         {
             var found = new List<Collider>();
             foreach (var collider in Colliders(layerMask))

@@ -25,7 +25,7 @@ namespace UnityEngine
 
         private static readonly List<MonoBehaviour> Behaviours = new List<MonoBehaviour>();
         private static readonly List<Animator> Animators = new List<Animator>();
-        private static readonly List<Object> PendingDestroy = new List<Object>();
+        private static readonly List<GameObject> PendingDestroy = new List<GameObject>();
         private static readonly Dictionary<(Type, string), MethodInfo> Methods = new Dictionary<(Type, string), MethodInfo>();
         private static readonly Dictionary<Type, int> Orders = new Dictionary<Type, int>();
 
@@ -307,11 +307,7 @@ namespace UnityEngine
                 return;
             }
 
-            if (behaviour.enabled)
-            {
-                Enable(behaviour);
-            }
-            else
+            if (!behaviour.enabled)
             {
                 Disable(behaviour);
             }
@@ -362,87 +358,57 @@ namespace UnityEngine
             }
         }
 
-        internal static void DestroyLater(Object obj)
+        internal static void DestroyLater(GameObject go)
         {
-            if (obj && !PendingDestroy.Contains(obj))
+            if (go && !PendingDestroy.Contains(go))
             {
-                PendingDestroy.Add(obj);
+                PendingDestroy.Add(go);
             }
         }
 
         /// <summary>
-        /// A GameObject goes with its children: OnDisable, OnDestroy (for woken components), then it
+        /// The object goes with its children: OnDisable, OnDestroy (for woken components), then it
         /// leaves its parent and compares equal to null.
         /// </summary>
-        internal static void DestroyNow(Object obj)
+        internal static void DestroyNow(GameObject go)
         {
-            if (!obj)
+            if (!go)
             {
                 return;
             }
 
-            if (obj is GameObject go)
+            var all = new List<GameObject>(go.Hierarchy());
+            foreach (var each in all)
             {
-                var all = new List<GameObject>(go.Hierarchy());
-                foreach (var each in all)
-                {
-                    foreach (var behaviour in each.GetComponents<MonoBehaviour>())
-                    {
-                        behaviour.Routines.Clear();
-                        Disable(behaviour);
-                    }
-                }
-
-                foreach (var each in all)
-                {
-                    foreach (var behaviour in each.GetComponents<MonoBehaviour>())
-                    {
-                        if (behaviour.Awoken)
-                        {
-                            Call(behaviour, "OnDestroy");
-                        }
-                    }
-                }
-
-                go.transform.Unlink();
-                foreach (var each in all)
-                {
-                    each.Destroyed = true;
-                    foreach (var component in each.Components)
-                    {
-                        component.Destroyed = true;
-                    }
-                }
-
-                Behaviours.RemoveAll(b => b.Destroyed);
-            }
-            else if (obj is Component component)
-            {
-                if (component is Transform)
-                {
-                    Debug.LogError("Destroying the transform component is not permitted. Destroy the GameObject instead.");
-                    return;
-                }
-
-                if (component is MonoBehaviour behaviour)
+                foreach (var behaviour in each.GetComponents<MonoBehaviour>())
                 {
                     behaviour.Routines.Clear();
                     Disable(behaviour);
+                }
+            }
+
+            foreach (var each in all)
+            {
+                foreach (var behaviour in each.GetComponents<MonoBehaviour>())
+                {
                     if (behaviour.Awoken)
                     {
                         Call(behaviour, "OnDestroy");
                     }
-
-                    Behaviours.Remove(behaviour);
                 }
+            }
 
-                component.gameObject.Components.Remove(component);
-                component.Destroyed = true;
-            }
-            else
+            go.transform.Unlink();
+            foreach (var each in all)
             {
-                obj.Destroyed = true;
+                each.Destroyed = true;
+                foreach (var component in each.Components)
+                {
+                    component.Destroyed = true;
+                }
             }
+
+            Behaviours.RemoveAll(b => b.Destroyed);
         }
 
         /// <summary>

@@ -133,24 +133,6 @@ namespace UnityEngine
             _parent = null;
         }
 
-        internal void TakeOver(Transform old)
-        {
-            _localPosition = old._localPosition;
-            _localRotation = old._localRotation;
-            _localScale = old._localScale;
-            _parent = old._parent;
-            Children.AddRange(old.Children);
-            if (_parent != null)
-            {
-                _parent.Children[_parent.Children.IndexOf(old)] = this;
-            }
-
-            foreach (var child in Children)
-            {
-                child._parent = this;
-            }
-        }
-
         public void SetPositionAndRotation(Vector3 position, Quaternion rotation)
         {
             this.position = position;
@@ -176,11 +158,6 @@ namespace UnityEngine
         public void Rotate(Vector3 axis, float angle)
         {
             _localRotation = _localRotation * Quaternion.AngleAxis(angle, axis);
-        }
-
-        public void LookAt(Transform target)
-        {
-            LookAt(target.position);
         }
 
         /// <summary>

@@ -43,9 +43,6 @@ namespace UnityEngine.EventSystems
 
     public class BaseEventData
     {
-        public BaseEventData(EventSystem eventSystem)
-        {
-        }
     }
 
     /// <summary>
@@ -53,29 +50,12 @@ namespace UnityEngine.EventSystems
     /// </summary>
     public class PointerEventData : BaseEventData
     {
-        public PointerEventData(EventSystem eventSystem) : base(eventSystem)
-        {
-        }
-
         public Vector2 position { get; set; }
 
         public Vector2 delta { get; set; }
-
-        /// <summary>
-        /// The object being dragged.
-        /// </summary>
-        public GameObject pointerDrag { get; set; }
     }
 
     public abstract class UIBehaviour : MonoBehaviour
     {
-    }
-
-    /// <summary>
-    /// The scene's event system; the host does its dispatching.
-    /// </summary>
-    public class EventSystem : UIBehaviour
-    {
-        public static EventSystem current { get; set; }
     }
 }
