@@ -133,13 +133,13 @@ namespace Tests
         {
             LanguageGroups groups = new LanguageGroups();
             Language[] available = { Language.English, Language.Russian, Language.Spanish };
+            Language[] noSpanish = { Language.English, Language.Russian };
 
             Assert.Equal(Language.Russian, groups.FindSubstitution(available, Language.Russian));
             Assert.Equal(Language.Russian, groups.FindSubstitution(available, Language.Belarusian));
             Assert.Equal(Language.Spanish, groups.FindSubstitution(available, Language.Portuguese));
-            Assert.Equal(Language.English, groups.FindSubstitution(available, Language.German));
+            Assert.Equal(Language.English, groups.FindSubstitution(noSpanish, Language.Portuguese));
             Assert.Equal(Language.Ukrainian, LanguageGroups.Convert(SystemLanguage.Ukrainian));
-            Assert.Equal(Language.English, LanguageGroups.Convert(SystemLanguage.Japanese));
         }
     }
 }

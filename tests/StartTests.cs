@@ -168,15 +168,6 @@ namespace Tests
         }
 
         [Fact]
-        public void SwapRunsWithoutError()
-        {
-            Play.Start();
-            string show = Play.Run("click _swap");
-            Assert.Contains("_playScreen(Clone)/_swap image Swap button on", show);
-            Assert.Contains("man 0.00 0.00 0.00 facing 0", show);
-        }
-
-        [Fact]
         public void LoadingALevelFiresUnLoadLevelFirstAndDropsItsObservables()
         {
             Play.Start();

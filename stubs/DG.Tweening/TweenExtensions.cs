@@ -1,4 +1,4 @@
-// Stand-in for DOTween's TweenSettingsExtensions and TweenExtensions: SetTarget, OnComplete and Kill on a tween.
+// Stand-in for DOTween's TweenSettingsExtensions: SetTarget and OnComplete on a tween.
 namespace DG.Tweening
 {
     public static class TweenSettingsExtensions
@@ -15,15 +15,6 @@ namespace DG.Tweening
         {
             t.Completed = action;
             return t;
-        }
-    }
-
-    public static class TweenExtensions
-    {
-        /// <summary>Stops the tween where it is, without OnComplete.</summary>
-        public static void Kill(this Tween t)
-        {
-            DOTween.Remove(t);
         }
     }
 }

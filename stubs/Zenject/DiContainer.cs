@@ -13,7 +13,7 @@ namespace Zenject
 {
     /// <summary>
     /// A small working container: bindings answer requests in binding order, constructors get
-    /// their parameters, then [Inject] fields, properties and methods are filled.
+    /// their parameters, then [Inject] fields and methods are filled.
     /// </summary>
     public class DiContainer
     {
@@ -95,7 +95,7 @@ namespace Zenject
             }
         }
 
-        /// <summary>Fills the object's [Inject] fields and properties, then calls its [Inject] methods.</summary>
+        /// <summary>Fills the object's [Inject] fields, then calls its [Inject] methods.</summary>
         public void Inject(object injectable)
         {
             var type = injectable.GetType();
@@ -119,27 +119,7 @@ namespace Zenject
 
                         if (attribute != null)
                         {
-                            var value = Resolve(new InjectContext(this, field.FieldType, attribute.Id, type, attribute.Optional));
-
-                            if (value != null || !attribute.Optional)
-                            {
-                                field.SetValue(injectable, value);
-                            }
-                        }
-                    }
-
-                    foreach (var property in t.GetProperties(Members))
-                    {
-                        var attribute = property.GetCustomAttribute<InjectAttribute>();
-
-                        if (attribute != null)
-                        {
-                            var value = Resolve(new InjectContext(this, property.PropertyType, attribute.Id, type, attribute.Optional));
-
-                            if (value != null || !attribute.Optional)
-                            {
-                                property.SetValue(injectable, value);
-                            }
+                            field.SetValue(injectable, Resolve(new InjectContext(this, field.FieldType, attribute.Id, type)));
                         }
                     }
                 }
@@ -205,7 +185,7 @@ namespace Zenject
 
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
             {
-                var itemContext = new InjectContext(this, type.GetGenericArguments()[0], context.Identifier, context.ObjectType, context.Optional);
+                var itemContext = new InjectContext(this, type.GetGenericArguments()[0], context.Identifier, context.ObjectType);
                 var list = (IList)Activator.CreateInstance(type);
 
                 foreach (var info in _bindings.Where(b => b.Matches(itemContext)).ToList())
@@ -231,11 +211,6 @@ namespace Zenject
 
             if (matches.Count == 0)
             {
-                if (context.Optional)
-                {
-                    return null;
-                }
-
                 throw new InvalidOperationException($"Zenject: unable to resolve {Describe(context)}{Chain()}");
             }
 
@@ -353,15 +328,7 @@ namespace Zenject
         private object ResolveParameter(ParameterInfo parameter, Type objectType)
         {
             var attribute = parameter.GetCustomAttribute<InjectAttribute>();
-            var optional = attribute != null && attribute.Optional;
-            var value = Resolve(new InjectContext(this, parameter.ParameterType, attribute?.Id, objectType, optional));
-
-            if (value == null && optional && parameter.HasDefaultValue)
-            {
-                return parameter.DefaultValue;
-            }
-
-            return value;
+            return Resolve(new InjectContext(this, parameter.ParameterType, attribute?.Id, objectType));
         }
 
         private object FindComponent(IEnumerable<GameObject> roots, Type type)

@@ -1,18 +1,15 @@
-// Stand-in for Zenject's [Inject] attribute: marks the constructor, fields, properties, methods and parameters the container fills.
+// Stand-in for Zenject's [Inject] attribute: marks the constructor, fields, methods and parameters the container fills.
 using System;
 
 namespace Zenject
 {
     /// <summary>
-    /// Marks a member for injection; Id picks the binding made WithId(Id), Optional leaves the
-    /// member at its default when nothing is bound.
+    /// Marks a member for injection; Id picks the binding made WithId(Id).
     /// </summary>
     [AttributeUsage(AttributeTargets.Constructor | AttributeTargets.Method | AttributeTargets.Parameter
-        | AttributeTargets.Property | AttributeTargets.Field)]
+        | AttributeTargets.Field)]
     public class InjectAttribute : Attribute
     {
         public object Id { get; set; }
-
-        public bool Optional { get; set; }
     }
 }

@@ -20,15 +20,12 @@ namespace Zenject
         /// <summary>The Id the request carries; only bindings made WithId(Identifier) answer it.</summary>
         public object Identifier { get; }
 
-        public bool Optional { get; }
-
-        internal InjectContext(DiContainer container, Type memberType, object identifier = null, Type objectType = null, bool optional = false)
+        internal InjectContext(DiContainer container, Type memberType, object identifier = null, Type objectType = null)
         {
             Container = container;
             MemberType = memberType;
             Identifier = identifier;
             ObjectType = objectType;
-            Optional = optional;
         }
     }
 }

@@ -72,11 +72,6 @@ namespace Zenject
             }
         }
 
-        public void Unlisten(Action<TParam1, TParam2> listener)
-        {
-            _listeners.Remove(listener);
-        }
-
         public void Fire(TParam1 p1, TParam2 p2)
         {
             foreach (var listener in _listeners.ToArray())

@@ -5,7 +5,5 @@ namespace Acme.Gui
     /// </summary>
     public interface IPanelContainer
     {
-        void Attach(IPanel panel);
-        void Detach(IPanel panel);
     }
 }

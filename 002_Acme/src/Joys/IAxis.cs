@@ -5,7 +5,5 @@ namespace Acme.Joys
     /// </summary>
     public interface IAxis
     {
-        float Value { get; }
-        void Set(float value);
     }
 }

@@ -1,5 +1,3 @@
-using System;
-
 namespace Acme.Joys
 {
     /// <summary>
@@ -7,7 +5,5 @@ namespace Acme.Joys
     /// </summary>
     public interface IJoypad
     {
-        void Listen(Action<float> x, Action<float> y);
-        void Unlisten();
     }
 }

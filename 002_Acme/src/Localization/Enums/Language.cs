@@ -9,10 +9,7 @@ namespace Acme.Localization.Enums
         Russian,
         Ukrainian,
         Belarusian,
-        German,
-        French,
         Spanish,
-        Portuguese,
-        Italian
+        Portuguese
     }
 }

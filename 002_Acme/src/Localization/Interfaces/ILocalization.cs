@@ -1,5 +1,3 @@
-using System;
-
 namespace Acme.Localization.Interfaces
 {
     /// <summary>
@@ -7,9 +5,5 @@ namespace Acme.Localization.Interfaces
     /// </summary>
     public interface ILocalization
     {
-        string Get(string domainKey);
-        string Get(string domain, string key);
-        void Listen(Action listener);
-        void Unlisten(Action listener);
     }
 }

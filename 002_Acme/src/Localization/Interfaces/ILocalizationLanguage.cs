@@ -8,8 +8,6 @@ namespace Acme.Localization.Interfaces
     public interface ILocalizationLanguage
     {
         Language CurrentLanguage { get; }
-        Language[] AvailableLanguages { get; }
-        void PreviousLanguage();
         void NextLanguage();
     }
 }
