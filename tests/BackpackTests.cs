@@ -40,7 +40,7 @@ namespace Tests
         }
 
         [Fact]
-        public void SelectedThingsMoveByClickOrDragCombineAndSwap()
+        public void SelectedThingsMoveByClickOrDragCombineAndSwapButNotOntoTakenEquipment()
         {
             Play.Start();
             Play.PickUp();
@@ -60,10 +60,16 @@ namespace Tests
             Assert.Equal("", Play.Cell(Backpack, 1));
 
             Play.Run("dragto _inventoryPanel/_items/_prefab#6 _infoPanel/_items/_prefab#2");
-            Assert.Equal("Wood 10", Play.Cell(Equipment, 2));
-            Assert.Equal("Wood 2", Play.Cell(Backpack, 6));
+            Assert.Equal("Wood 3", Play.Cell(Equipment, 2));
+            Assert.Equal("Wood 9", Play.Cell(Backpack, 6));
+            Play.Run("dragto _infoPanel/_items/_prefab#2 _inventoryPanel/_items/_prefab#6");
+            Assert.Equal("Wood 10", Play.Cell(Backpack, 6));
+            Assert.Equal("Wood 2", Play.Cell(Equipment, 2));
 
             Play.Run("click _inventoryPanel/_items/_prefab#3", "click _infoPanel/_items/_prefab#1");
+            Assert.Equal("Stone 1", Play.Cell(Equipment, 1));
+            Assert.Equal("Berry 2", Play.Cell(Backpack, 3));
+            Play.Run("click _infoPanel/_items/_prefab#1", "click _inventoryPanel/_items/_prefab#3");
             Assert.Equal("Berry 2", Play.Cell(Equipment, 1));
             Assert.Equal("Stone 1", Play.Cell(Backpack, 3));
 
@@ -212,6 +218,10 @@ namespace Tests
             Assert.True(stack.Remove(Wood, 15));
             Assert.True(c[0].IsEmpty());
             Assert.Equal(5, stack.Count(Wood));
+
+            SuperStorage all = new SuperStorage("All");
+            all.Add(stack.Storage);
+            Assert.Equal(new[] { "Wood", "Axe" }, all.GetThingTypes().Select(t => t.Uid));
         }
     }
 }

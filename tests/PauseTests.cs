@@ -6,6 +6,7 @@ using Acme.Localization.Enums;
 using Host;
 using Setting.Models;
 using Survival.Models;
+using Survival.Views;
 using UnityEngine;
 using Xunit;
 
@@ -131,6 +132,11 @@ namespace Tests
             Assert.Contains(View + "/_sensivity image Slider slider 0.90", show);
             Assert.Contains(View + "/_vibrationOff image VibrationOff button on", show);
             Assert.Contains(View + "/_graphicsOff image GraphicsOff button on", show);
+
+            int hidden = 0;
+            UnityEngine.Object.FindObjectOfType<UIPauseView>().Hide(() => hidden++);
+            Play.Run("frames 10");
+            Assert.Equal(1, hidden);
         }
 
         [Fact]

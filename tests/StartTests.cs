@@ -12,6 +12,7 @@ using Observer;
 using Observer.Models;
 using Prototype;
 using Prototype.RandomLocations;
+using Things.Models;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -55,6 +56,7 @@ namespace Tests
             Play.Run("pan 200 0", "frames 30");
             Vector3 panned = Play.Camera.position;
             Assert.True(Play.Distance(panned, Play.Man.position) > 0.1f);
+            Assert.Equal(panned.x, panned.z, 3);
             Play.Run("frames 30");
             Assert.True(Play.Distance(panned, Play.Camera.position) < 0.001f);
 
@@ -83,10 +85,17 @@ namespace Tests
             Assert.Contains("marker 2.00 0.00 0.00", show);
             Assert.Contains("_icon image Attack", show);
 
+            Animator marker = (Animator) Serialized.Get(Play.Resolve<HighlightView>(), "_selection");
+            Vector3 near = Play.Man.position;
             Play.Man.position = new Vector3(100f, 0f, 100f);
             show = Play.Run("frames 1");
             Assert.Contains("sight -", show);
             Assert.Contains("_icon image Nothing", show);
+            Assert.False(marker.GetBool("Highlight"));
+
+            Play.Man.position = near;
+            Play.Run("frames 1");
+            Assert.True(marker.GetBool("Highlight"));
         }
 
         [Fact]
@@ -105,7 +114,32 @@ namespace Tests
         }
 
         [Fact]
-        public void AttackKillsTheZombieInSightAndAStickPushClearsTheWalk()
+        public void APickUpCutShortByTheStickOrAFullBackpackLeavesTheRestInTheCrate()
+        {
+            Play.Start();
+            StackContainer backpack = Play.Resolve<StackContainer>();
+            string log = Play.Logged(() => Play.Run("click _action", "frames 5", "down _stick 100 100", "drag _stick 100 150", "frames 2", "up _stick", "frames 60"));
+            Assert.DoesNotContain("Exception", log);
+            Assert.NotNull(Commands.Find("Crate"));
+            Assert.Null(backpack.Head());
+
+            Play.Start();
+            backpack = Play.Resolve<StackContainer>();
+            ThingType axe = new ThingType("Axe");
+            backpack.Put(axe, 19);
+            Play.PickUp();
+            PickableComponent crate = Commands.Find("Crate").GetComponent<PickableComponent>();
+            Assert.Equal(3, backpack.Count(new ThingType("Wood")));
+            Assert.Equal(new[] { "Stone 1", "Berry 2", "Water 1" }, crate.Items.Select(t => t.Thing.Uid + " " + t.Amount));
+
+            backpack.Remove(axe, 19);
+            Play.PickUp();
+            Assert.Null(Commands.Find("Crate"));
+            Assert.Equal(2, backpack.Count(new ThingType("Berry")));
+        }
+
+        [Fact]
+        public void AttackKillsTheZombieInSightAndAStickPushClearsTheWalkOrTheSwing()
         {
             Play.Start();
             ActionQueue queue = Play.Resolve<ActionQueue>();
@@ -120,12 +154,16 @@ namespace Tests
             Play.Run("down _stick 100 100", "drag _stick 150 150", "frames 2");
             Assert.Null(queue.Current);
 
-            Play.Run("up _stick", "frames 30", "click _attack");
+            string log = Play.Logged(() => Play.Run("up _stick", "frames 30", "click _attack", "frames 8", "down _stick 100 100", "drag _stick 150 150", "frames 2", "up _stick", "frames 30"));
+            Assert.DoesNotContain("Exception", log);
+            Assert.True(zombie.GetComponent<DestructableComponent>().Alive);
+
+            Play.Run("click _attack");
             string show = Play.Run("frames 40");
             Assert.False(zombie.GetComponent<DestructableComponent>().Alive);
             Assert.False(zombie.enabled);
             Assert.False(zombie.GetComponent<CharacterController>().enabled);
-            Assert.Contains("target _zombie(Clone) 2.00 0.00 0.00 facing 270 dead", show);
+            Assert.Contains("target _zombie(Clone) 2.00 0.00 0.00 facing 90 dead", show);
             Assert.DoesNotMatch("sight .*_zombie", show);
 
             Play.Run("click _attack");

@@ -33,6 +33,8 @@ namespace UnityEngine
 
         public void SetFloat(string name, float value) => _floats[name] = value;
 
+        public bool GetBool(string name) => _bools.TryGetValue(name, out var value) && value;
+
         public float GetFloat(string name) => _floats.TryGetValue(name, out var value) ? value : 0f;
 
         public void SetInteger(string name, int value) => _integers[name] = value;

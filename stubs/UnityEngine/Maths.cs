@@ -298,10 +298,7 @@ namespace UnityEngine
 
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
 
-        /// <summary>
-        /// Halves go to the even neighbour (2.5 gives 2), as Unity's.
-        /// </summary>
-        public static float Round(float f) => (float)Math.Round(f);
+        public static float Floor(float f) => (float)Math.Floor(f);
 
         public static float MoveTowards(float current, float target, float maxDelta)
         {

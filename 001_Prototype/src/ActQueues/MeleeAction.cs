@@ -77,6 +77,9 @@ namespace ActQueues
             // Marks the swing finished, then kills the target and hides its zombie view if it has
             // one.
             _inProgress = false;
+            // Nothing to act on once Reset has dropped the data.
+            if (_data == null)
+                return;
             var zombieComponent = _data.Destructable.GetComponent<Prototype.ZombieView>();
             _data.Destructable.Alive = false;
             if (zombieComponent != null)

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Containers.Controllers;
 using Prototype;
 using UnityEngine;
@@ -75,16 +76,25 @@ namespace ActQueues
         private void OnPickUp() 
         {
             _inProgress = false;
-            // Each entry is put into the backpack separately. The result of Put is ignored, so
-            // loot that does not fit is still destroyed along with the object below.
+            // Nothing to act on once Reset has dropped the data.
+            if (_data == null)
+                return;
+            // Each entry is put into the backpack separately, and only when it fits whole. Loot that
+            // does not fit stays in the object, which is destroyed once nothing is left in it.
+            var left = new List<PickableComponent.Things>();
             foreach (PickableComponent.Things item in _data.Pickable.Items)
             {
-                _backpack.Put(item.Thing, item.Amount);
+                if (_backpack.IsEnoughSpace(item.Thing, item.Amount))
+                    _backpack.Put(item.Thing, item.Amount);
+                else
+                    left.Add(item);
             }
             
-            Object.Destroy(_data.Pickable.gameObject);
-            // Dropped after use, so the pickable object that was just destroyed is not touched
-            // again.
+            if (left.Count == 0)
+                Object.Destroy(_data.Pickable.gameObject);
+            else
+                _data.Pickable.Items = left.ToArray();
+            // Dropped after use, so the pickable object is not touched again.
             _data = null;
         }
     }

@@ -25,10 +25,12 @@ namespace Cinema
 
         private void Awake()
         {
-            // The sine and cosine of a fixed angle are computed once. Convert uses them to rotate
-            // drag input into world axes.
-            _sin = Mathf.Sin(2578.31f);
-            _cos = Mathf.Cos(2578.31f);
+            // The sine and cosine of a fixed 45 degrees are computed once. Convert uses them to
+            // rotate drag input into world axes.
+            _sin = Mathf.Sin(45f * Mathf.Deg2Rad);
+            _cos = Mathf.Cos(45f * Mathf.Deg2Rad);
+            // The first frame interpolates from where the root stands.
+            _previous = _root.position;
         }
 
         public void BeginDrag()

@@ -25,9 +25,14 @@ namespace Observer
         {
             if (obj.DisposeInNewScene)
             {
-                // Every scene unload removes this uid again; a replacement registered later under
-                // the same uid is removed by the old listener too.
-                _unLoadLevel.Listen(() => Remove<T>(obj.Uid));
+                // The next scene unload removes this uid, and the listener with it.
+                Action remove = null;
+                remove = () =>
+                {
+                    _unLoadLevel.Unlisten(remove);
+                    Remove<T>(obj.Uid);
+                };
+                _unLoadLevel.Listen(remove);
             }
 
             if (_typesObservable.ContainsKey(typeof(T)))

@@ -24,6 +24,7 @@ namespace Prototype
         public Things[] Items
         {
             get { return _things; }
+            set { _things = value; }
         }
 
         [Serializable]

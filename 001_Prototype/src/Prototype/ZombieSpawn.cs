@@ -34,10 +34,9 @@ namespace Prototype
 
         public void Spawn()
         {
-            // The new instance replaces the _zombie field, so any later Spawn clones that live
-            // zombie and not the prefab.
-            _zombie = Instantiate(_zombie, _container, false);
-            _zombie.transform.SetPositionAndRotation(
+            // Each Spawn clones the prefab, never a live zombie.
+            var zombie = Instantiate(_zombie, _container, false);
+            zombie.transform.SetPositionAndRotation(
                 _spawns[Random.Range(0, _spawns.Length)].position, 
                 Quaternion.Euler(0f, Random.Range(-180, 180), 0f)
             );

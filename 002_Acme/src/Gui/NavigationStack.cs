@@ -73,11 +73,11 @@ namespace Acme.Gui
         }
 
         /// <summary>
-        /// The last window is never popped, so back at the root does nothing.
+        /// The last window is never popped, so back at the root, or with no window, does nothing.
         /// </summary>
         public void Pop()
         {
-            if (_stack.Count == 1)
+            if (_stack.Count <= 1)
             {
                 return;
             }

@@ -60,12 +60,10 @@ namespace Containers.Controllers
                 return false;
 
             var cell = Storage.Cells[index];
-            // An empty cell or a cell of another kind is left alone.
-            if (cell.IsEmpty() || cell.Thing.Is(thing) is false)
+            // An empty cell, a cell of another kind or one holding fewer than count is left alone.
+            if (cell.IsEmpty() || cell.Thing.Is(thing) is false || cell.Quantity < count)
                 return false;
 
-            // Cell.Remove throws if count exceeds the quantity, so callers must not ask for more
-            // than the cell holds.
             cell.Remove(count);
             Storage.Fire();
             return true;

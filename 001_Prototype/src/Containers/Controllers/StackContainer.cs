@@ -24,11 +24,13 @@ namespace Containers.Controllers
             if (value.Is(Things.Models.Item.None) || count < 1)
                 return false;
 
-            // A kind missing from the database is only logged, and the next line then throws on
-            // null settings.
+            // A kind missing from the database is logged and refused.
             var settings = _database.Get(value);
             if (settings == null)
+            {
                 UnityEngine.Debug.Log("[StackContainer] pick: " + value.Uid);
+                return false;
+            }
             var capacity = settings.StackSize;
 
             if (settings.Stackable)
@@ -89,7 +91,10 @@ namespace Containers.Controllers
 
             Things.Models.Item settings = _database.Get(value);
             if (settings == null)
+            {
                 UnityEngine.Debug.Log("[StackContainer] pick: " + value.Uid);
+                return false;
+            }
             var capacity = settings.StackSize;
 
             if (settings.Stackable)

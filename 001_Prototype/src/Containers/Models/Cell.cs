@@ -66,13 +66,13 @@ namespace Containers.Models
         {
             // The sign is dropped, so Remove(-3) removes 3.
             count = Mathf.Abs(count);
+            // Asking for more than the cell holds throws and leaves the cell as it was. Reaching
+            // exactly zero empties the cell.
+            if (count > _quantity)
+                throw new Exception($"Not enough of items{Quantity}/{count}");
             _quantity -= count;
-            // Reaching exactly zero empties the cell. Going below zero throws with the quantity
-            // already lowered.
             if(_quantity == 0)
                 Reset();
-            else if (_quantity < 0)
-                throw new Exception($"Not enough of items{Quantity}/{count}");
         }
 
         public void Reset()

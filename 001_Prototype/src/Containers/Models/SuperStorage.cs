@@ -66,8 +66,8 @@ namespace Containers.Models
             var list = new List<ThingType>();
             foreach (var container in _containers)
             {
-                // A cell with no item makes cell.Thing null here.
-                var types = container.Cells.Where(cell => cell.Thing.Uid.Uid != "None").Select(cell => cell.Thing.Uid);
+                // Cells with no item are skipped.
+                var types = container.Cells.Where(cell => cell.Thing != null && cell.Thing.Uid.Uid != "None").Select(cell => cell.Thing.Uid);
                 list.AddRange(types);
             }
 

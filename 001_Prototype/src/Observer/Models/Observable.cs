@@ -32,8 +32,8 @@ namespace Observer.Models
 
         public void Dispose()
         {
-            // Drops every subscriber at once.
-            Update = null;
+            // Drops every subscriber at once, back to the no-op handler.
+            Update = _ => { };
         }
     }
 }

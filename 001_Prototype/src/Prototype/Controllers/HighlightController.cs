@@ -25,7 +25,7 @@ namespace Prototype.Controllers
 
             List<GameObject> inSights = _vision.InSight();
 
-            // Hide does not reset _last, so the same object reappearing is not highlighted again.
+            // Hiding forgets _last, so the same object reappearing is highlighted again.
             if (inSights.Count > 0)
             {
                 if (_last != inSights[0])
@@ -37,6 +37,7 @@ namespace Prototype.Controllers
             else
             {
                 _view.Hide();
+                _last = null;
             }
         }
     }

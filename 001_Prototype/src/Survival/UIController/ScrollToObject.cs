@@ -64,9 +64,9 @@ namespace Survival.UIController
 
             CalculateRect();
 
-            // Maps the element index to a line; with 4 per line, index 10 gives 2.5, which rounds
-            // to 2 under Unity's round-half-to-even.
-            float line = Mathf.Round(_position / _countElementInLine);
+            // Maps the element index to its line; with 4 per line, index 11 gives 2.75, which floors
+            // to 2.
+            float line = Mathf.Floor(_position / _countElementInLine);
 
             // Half the visible share of the content, used to push the target away from the centre.
             float half = _linesInViewRect / (_linesCount * 2);

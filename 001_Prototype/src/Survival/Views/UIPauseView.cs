@@ -115,18 +115,21 @@ namespace Survival.Views
             canvasGroup.DoAlpha(0.75f, 0.35f);
 
             // GetComponentsInChildren also returns the root's own CanvasGroup, so the root is
-            // included in this loop.
+            // skipped in this loop.
             var items = GetComponentsInChildren<CanvasGroup>();
 
             foreach (var item in items)
             {
-                item.alpha = 1;
+                if (item != canvasGroup)
+                {
+                    item.alpha = 1;
+                }
             }
         }
 
         /// <summary>
-        /// The root group and every child group each fade to zero over 0.2 seconds and each calls
-        /// base.Hide when done.
+        /// The root group and every child group each fade to zero over 0.2 seconds; base.Hide runs
+        /// once, when the root's fade is done.
         /// </summary>
         public override void Hide(Action onComplete)
         {
@@ -143,10 +146,7 @@ namespace Survival.Views
             {
                 item.alpha = 0.75f;
 
-                item.DoAlpha(0, 0.2f).OnComplete(() =>
-                {
-                    base.Hide(onComplete);
-                });
+                item.DoAlpha(0, 0.2f);
             }
         }
 

@@ -65,13 +65,18 @@ namespace Acme.Localization.Components
         }
 
         /// <summary>
-        /// Subscriptions are released on UnLoadLevel through Dispose.
+        /// Subscriptions are released through Dispose on UnLoadLevel, or when the label is destroyed.
         /// </summary>
         private void Start()
         {
             _onUnload.Listen(Dispose);
             _localization.OnLanguageChanged.Listen(OnLanguageChanged);
             OnLanguageChanged();
+        }
+
+        private void OnDestroy()
+        {
+            Dispose();
         }
 
         private bool IsOk => !string.IsNullOrEmpty(_id) && !string.IsNullOrEmpty(_key);

@@ -70,6 +70,8 @@ namespace Survival.Windows.Panels
                     {
                         return true;
                     }
+
+                    return false;
                 }
 
                 if (container.Storage == _backpack)
