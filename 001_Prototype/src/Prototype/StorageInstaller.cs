@@ -24,9 +24,7 @@ namespace Prototype
             Container.Bind<Containers.IStorage>().FromMethod((c) => GetContainersFactory(c).Container(backpack))
                 .WhenInjectedInto<UIBackpackView>();
 
-            // The lambda parameter here is a non-Latin letter that looks like "c"; it is only a
-            // local name.
-            Container.Bind<StackContainer>().FromMethod(с => GetContainersFactory(с).Stack(backpack))
+            Container.Bind<StackContainer>().FromMethod(context => GetContainersFactory(context).Stack(backpack))
                 .WhenInjectedInto<Consumator>();
 
             Container.Bind<StackContainer>().FromMethod(context => GetContainersFactory(context).Stack(backpack)).AsSingle();

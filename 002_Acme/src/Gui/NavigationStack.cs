@@ -101,7 +101,7 @@ namespace Acme.Gui
         /// <summary>
         /// Forgets all windows without hiding them; only the top stops listening.
         /// </summary>
-        public void СlearStack()
+        public void ClearStack()
         {
             _stack.Clear();
 
