@@ -22,11 +22,11 @@ namespace Prototype
             Vector3 normal = rotation.eulerAngles;
 
             // Moves the box forward along the yaw by its depth plus distance and raises it by
-            // size.y; 0.017453292 converts degrees to radians. Pitch and roll are ignored.
+            // size.y. Pitch and roll are ignored.
             Vector3 displaced = new Vector3(
-                Mathf.Sin(0.017453292f * normal.y) * (size.z + distance),
+                Mathf.Sin(Mathf.Deg2Rad * normal.y) * (size.z + distance),
                 size.y,
-                Mathf.Cos(0.017453292f * normal.y) * (size.z + distance));
+                Mathf.Cos(Mathf.Deg2Rad * normal.y) * (size.z + distance));
 
             _in.Clear();
 
@@ -46,9 +46,9 @@ namespace Prototype
             Vector3 normal = rotation.eulerAngles;
 
             Vector3 displaced = new Vector3(
-                Mathf.Sin(0.017453292f * normal.y) * (size.z + distance),
+                Mathf.Sin(Mathf.Deg2Rad * normal.y) * (size.z + distance),
                 size.y,
-                Mathf.Cos(0.017453292f * normal.y) * (size.z + distance));
+                Mathf.Cos(Mathf.Deg2Rad * normal.y) * (size.z + distance));
 
             ExtDebug.DrawBoxCastBox(
                 position + displaced,
