@@ -18,7 +18,7 @@ namespace Acme.Gui
         /// </summary>
         public IWindowManager Get<T>() where T : IWindowManager
         {
-            return (IWindowManager)_container.Resolve<T>();
+            return _container.Resolve<T>();
         }
     }
 }

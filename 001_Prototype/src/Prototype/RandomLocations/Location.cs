@@ -24,7 +24,7 @@ namespace Prototype.RandomLocations
         private float _height;
         
         /// <summary>
-        /// Not used in the shown code.
+        /// Not used.
         /// </summary>
         private static Action<Transform> bg;
         
@@ -63,8 +63,6 @@ namespace Prototype.RandomLocations
                 // Halton x and z in [0,1) map onto a centred area, so x = 0.25 with width 40 gives
                 // -10.
                 go.transform.localPosition = new Vector3(-_width * 0.5f + _width * localPosition.x, 0, -_height * 0.5f + _height * localPosition.z);
-
-                Vector3 euler = go.transform.localEulerAngles;
             }
         }
     }

@@ -64,7 +64,7 @@ namespace Survival.Widgets
 
         private UIDragItemCell Create()
         {
-            UIDragItemCell cell = Instantiate(_prefab, _container, false).GetComponent<UIDragItemCell>();
+            UIDragItemCell cell = Instantiate(_prefab, _container, false);
             _di.InjectGameObject(cell.gameObject);
             _cells.Add(cell);
             return cell;
