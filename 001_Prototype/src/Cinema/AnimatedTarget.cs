@@ -24,16 +24,16 @@ namespace Cinema
             var motion = _animationController.deltaPosition;
             var velocity = _character.velocity;
             // SimpleMove takes a speed, so the per-frame delta is divided by deltaTime.
-            var test = motion / Time.deltaTime;
+            var speed = motion / Time.deltaTime;
             // The vertical component is replaced with the controller's current vertical velocity.
-            test.y = velocity.y;
+            speed.y = velocity.y;
             
             // With _root set, the raw root-motion speed is used. Otherwise the controller's
             // vertical velocity is kept.
             if (_root)
                 _character.SimpleMove(motion / Time.deltaTime);
             else
-                _character.SimpleMove(test);
+                _character.SimpleMove(speed);
         }
     }
 }

@@ -68,8 +68,8 @@ namespace Acme.Cloud.DataService
         /// </summary>
         public void SetObject<T>(string key, T value)
         {
-            var lsString = JsonUtility.ToJson(value);
-            PlayerPrefs.SetString(key, lsString);
+            var json = JsonUtility.ToJson(value);
+            PlayerPrefs.SetString(key, json);
         }
 
         /// <summary>
@@ -82,13 +82,13 @@ namespace Acme.Cloud.DataService
                 return defaultValue;
             }
 
-            var lsString = this.GetString(key);
-            if (string.IsNullOrEmpty(lsString))
+            var json = this.GetString(key);
+            if (string.IsNullOrEmpty(json))
             {
                 return defaultValue;
             }
 
-            return JsonUtility.FromJson<T>(lsString);
+            return JsonUtility.FromJson<T>(json);
         }
 
 
@@ -103,13 +103,13 @@ namespace Acme.Cloud.DataService
             }
 
 
-            var lsString = this.GetString(key);
-            if (string.IsNullOrEmpty(lsString))
+            var json = this.GetString(key);
+            if (string.IsNullOrEmpty(json))
             {
                 return default(T);
             }
 
-            return JsonUtility.FromJson<T>(lsString);
+            return JsonUtility.FromJson<T>(json);
         }
 
 
